@@ -20,9 +20,10 @@ namespace RutorWidget
 
             try
             {
+                IPEndPoint router = Statics.SettingsValues.RouterAddress.AsIpEndPoint();
                 HttpClientHandler handler = new HttpClientHandler()
                 {
-                    Credentials = new NetworkCredential("<username>", "<password>"),
+                    Credentials = new NetworkCredential(Statics.SettingsValues.Login, Statics.SettingsValues.Password),
                     PreAuthenticate = true,
                     AllowAutoRedirect = true
                 };
@@ -31,12 +32,12 @@ namespace RutorWidget
                 var content = new StringContent(json);
                 content.Headers.ContentType = MediaTypeHeaderValue.Parse("application/json; charset=UTF-8");
 
-                client.PostAsync("http://203.0.113.10:9091/transmission/rpc", content);
+                client.PostAsync($"http://{router}/transmission/rpc", content);
 
             }
             catch (Exception ex)
             {
-                MainActivity.Log($"ERROR on Request ->{ ex}");
+                Statics.Log($"ERROR on Request ->{ ex}");
             }
 
 

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization;
 
 namespace RutorWidget
 {
@@ -102,6 +104,42 @@ namespace RutorWidget
             TopsUri = "http://" + ServerIp + "/tops/";
             CategoriesUri = "http://" + ServerIp + "/categories/";
             ContentUri = "http://" + ServerIp + "/content/";
+        }
+
+        /// <summary>
+        /// Stored as one value in "settings.set" of the app's storage, as TorrentDownloaderSettings
+        /// stores a download.
+        /// </summary>
+        public void SaveSettings()
+        {
+            try
+            {
+                using var fs = new FileStream(Path.Combine(Statics.SdPath, "settings.set"), FileMode.Create, FileAccess.ReadWrite);
+                new DataContractSerializer(typeof(SettingsValues)).WriteObject(fs, this);
+            }
+            catch (Exception e)
+            {
+                Statics.Log($"ERROR on SettingsValues - SaveSettings() -> {e}", true);
+            }
+        }
+
+        /// <summary>
+        /// Null when nothing is stored or the stored value cannot be read.
+        /// </summary>
+        public static SettingsValues LoadSettings()
+        {
+            try
+            {
+                string settingsFile = Path.Combine(Statics.SdPath, "settings.set");
+                if (!File.Exists(settingsFile)) return null;
+                using var fs = new FileStream(settingsFile, FileMode.Open, FileAccess.Read);
+                return (SettingsValues)new DataContractSerializer(typeof(SettingsValues)).ReadObject(fs);
+            }
+            catch (Exception e)
+            {
+                Statics.Log("ERROR on SettingsValues - LoadSettings() -> " + e.Message, true);
+                return null;
+            }
         }
     }
 }

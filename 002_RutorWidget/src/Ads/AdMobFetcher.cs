@@ -79,10 +79,10 @@ namespace RutorWidget.Ads
 					var size = Statics.NativeAds.Count;
 					if (size == 0) return;
 					var r = new Random();
-					// The upper bound of Random.Next is exclusive, so the last ad is never picked;
+					// The upper bound of Random.Next is exclusive, so passing size lets any ad be picked;
 					// with one ad the index is always 0. The index stays set afterwards, so every
 					// later row shows the same ad.
-					Statics.AdToShowIndex = r.Next(0, size - 1);
+					Statics.AdToShowIndex = r.Next(0, size);
 					holder.RelLay = needSmallAd
 						? Statics.Ad!.PopulateSmallView((NativeAdView)holder.RelLay)
 						: Statics.Ad!.PopulateView((NativeAdView)holder.RelLay);

@@ -17,6 +17,69 @@ namespace RutorWidget.Ads;
 
 public static class YandexAdsFetcher
 {
+	/// <summary>
+	/// Binds the ad picked by YandexAdToShow into the row's Yandex layout (EmptyItemAd) and marks it
+	/// shown. With no ad to show, the row collapses to zero height like the AdMob one. The small form
+	/// hides the media.
+	/// </summary>
+	public static void PopulateYandexAdView(Activity activity, View view, bool needSmall)
+	{
+		try
+		{
+			if (view == null) return;
+			YandexAdToShow(view);
+			var index = Statics.YandexAdToShowIndex;
+			var layoutParams = view.LayoutParameters as ViewGroup.MarginLayoutParams;
+			if (index == -1)
+			{
+				view.Visibility = ViewStates.Gone;
+				if (layoutParams != null)
+				{
+					layoutParams.Height = 0;
+					layoutParams.SetMargins(0, 0, 0, 0);
+					view.LayoutParameters = layoutParams;
+				}
+
+				return;
+			}
+
+			view.Visibility = ViewStates.Visible;
+			if (layoutParams != null)
+			{
+				layoutParams.Height = ViewGroup.LayoutParams.WrapContent;
+				var metrics = activity.Resources?.DisplayMetrics;
+				if (metrics != null)
+					layoutParams.SetMargins(0, 0, 0, Convert.ToInt32(5 * (int)metrics.DensityDpi / 160f));
+				view.LayoutParameters = layoutParams;
+			}
+
+			var ad = Statics.YandexNativeAds![index].Value;
+			var media = (MediaView)view.FindViewById(Resource.Id.yandex_media)!;
+			media.Visibility = needSmall ? ViewStates.Gone : ViewStates.Visible;
+			// The setters are called one by one: each returns the same builder.
+			var builder = new NativeAdViewBinder.Builder((NativeAdView)view);
+			builder.SetAgeView((TextView)view.FindViewById(Resource.Id.yandex_age)!);
+			builder.SetBodyView((TextView)view.FindViewById(Resource.Id.yandex_body)!);
+			builder.SetCallToActionView((TextView)view.FindViewById(Resource.Id.yandex_call_to_action)!);
+			builder.SetDomainView((TextView)view.FindViewById(Resource.Id.yandex_domain)!);
+			builder.SetFaviconView((ImageView)view.FindViewById(Resource.Id.yandex_favicon)!);
+			builder.SetFeedbackView((ImageView)view.FindViewById(Resource.Id.yandex_feedback)!);
+			builder.SetIconView((ImageView)view.FindViewById(Resource.Id.yandex_icon)!);
+			builder.SetMediaView(media);
+			builder.SetPriceView((TextView)view.FindViewById(Resource.Id.yandex_price)!);
+			builder.SetReviewCountView((TextView)view.FindViewById(Resource.Id.yandex_review_count)!);
+			builder.SetSponsoredView((TextView)view.FindViewById(Resource.Id.yandex_sponsored)!);
+			builder.SetTitleView((TextView)view.FindViewById(Resource.Id.yandex_title)!);
+			builder.SetWarningView((TextView)view.FindViewById(Resource.Id.yandex_warning)!);
+			ad.BindNativeAd(builder.Build());
+			Statics.YandexNativeAds[index] = new KeyValuePair<bool, INativeAd>(true, ad);
+		}
+		catch (Exception e)
+		{
+			Statics.Log($"ERROR on YandexAdsFetcher - PopulateYandexAdView -> {e}", true);
+		}
+	}
+
 	private static void YandexAdToShow(View view)
 	{
 		try

@@ -9,8 +9,6 @@ using Android.Views;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
 using RutorWidget.Adapters;
-using RutorWidget.Adapters.SearchAdapters;
-using RutorWidget.Asynctasks;
 using File = Java.IO.File;
 using Math = Java.Lang.Math;
 
@@ -58,6 +56,7 @@ namespace RutorWidget.Fragments
 		private readonly GetVideoCollection _videoCollection;
 		public string Title;
 		private readonly string _uri;
+		public SearchDict Collection => _collection;
 		private string _md5Hash;
 
 		/// <summary>
@@ -107,7 +106,7 @@ namespace RutorWidget.Fragments
 					// new hash in place.
 					_md5Hash = md5Hash;
 					var g = _videoCollection.GetData(uri, false, 15000);
-					_collection = new SearchDict();
+					_collection.Clear();
 					var count = 0;
 					foreach (var (key, pageData) in g)
 					{

@@ -8,7 +8,6 @@ using AndroidX.RecyclerView.Widget;
 using JetBrains.Annotations;
 using RutorWidget.Ads;
 using RutorWidget.Adapters;
-using RutorWidget.Tv_Activities;
 using Com.Yandex.Mobile.Ads.Nativeads;
 using Xamarin.Essentials;
 
