@@ -29,8 +29,8 @@ namespace Tests
         private static View Row(int position) => AndroidHost.TopActivity
             .FindViewById<RecyclerView>(Resource.Id.downloadsRecyclerView).GetChildAt(position);
 
-        private static string Text(int id) => Row(1).FindViewById<TextView>(id).Text;
-        private static Button Button(int id) => Row(1).FindViewById<Button>(id);
+        private static string Text(int id) => Row(0).FindViewById<TextView>(id).Text;
+        private static Button Button(int id) => Row(0).FindViewById<Button>(id);
 
         private static void PutOnDisk(Downloader d, int file) =>
             File.WriteAllBytes(d.Manager.Files[file].FullPath, new byte[d.Manager.Files[file].Length]);
@@ -42,7 +42,7 @@ namespace Tests
             var d = await Start(app, true);
 
             Assert.IsType<DownloaderActivity>(AndroidHost.TopActivity);
-            Assert.Equal(new[] { Downloader.AdPlaceholderId, d.MessageId }, Statics.TorrentDownloaders.Select(x => x.MessageId));
+            Assert.Equal(new[] { d }, Statics.TorrentDownloaders);
             Assert.Equal(Path.Combine(app.Storage, d.Torrent.InfoHash.ToHex()), d.Settings.CashDirectory);
             Assert.True(Statics.DownloaderDaemonServiceIsRunning);
             TestApp.WaitFor(() => Text(Resource.Id.status) == "Downloading");
@@ -84,6 +84,7 @@ namespace Tests
             Assert.True(Statics.StreamerDaemonServiceIsRunning);
             TestApp.WaitFor(() => Button(Resource.Id.buttonPlay).Text == "Buffering");
             Assert.False(Button(Resource.Id.buttonPlay).Enabled);
+            Assert.Equal(ViewStates.Gone, Button(Resource.Id.buttonShareTv).Visibility);
             Assert.Equal("Sample Movie 2024 mkv", Text(Resource.Id.torrentName));
 
             // Only the played file is wanted, so the stream is done without the subtitles.
@@ -100,22 +101,24 @@ namespace Tests
         }
 
         [Fact]
-        public async Task Restart_BringsTheSavedDownloadBack_Stopped()
+        public async Task Restart_BringsTheSavedDownloadBack_AndItsNotificationOpensTheList()
         {
             using var app = new TestApp();
             var d = await Start(app, true);
+            // The process ends: no list, no services; the storage stays.
             Statics.TorrentDownloaders.Clear();
-
+            Statics.DownloaderDaemonServiceIsRunning = false;
             AndroidHost.Start(app.Storage);
+
             AndroidHost.Launch();
 
-            var restored = Assert.Single(Statics.TorrentDownloaders, x => x.MessageId != Downloader.AdPlaceholderId);
-            Assert.Equal(Downloader.AdPlaceholderId, Statics.TorrentDownloaders[0].MessageId);
+            var restored = Assert.Single(Statics.TorrentDownloaders);
             Assert.Equal(d.Settings.Id, restored.Settings.Id);
             Assert.True(restored.Settings.IsDownloadOrPlay);
-            Assert.Equal(TorrentState.Stopped, restored.Manager.State);
-            AndroidHost.Launch(typeof(DownloaderActivity));
-            Assert.Equal("Start", Button(Resource.Id.buttonStop).Text);
+            AndroidHost.OpenNotification(102);
+            Assert.IsType<DownloaderActivity>(AndroidHost.TopActivity);
+            TestApp.WaitFor(() => Text(Resource.Id.status) == "Downloading");
+            Assert.Equal("Sample Movie 2024", Text(Resource.Id.torrentName));
         }
 
         [Fact]
@@ -136,6 +139,7 @@ namespace Tests
         {
             using var app = new TestApp();
             var d = await Start(app, true);
+            TestApp.WaitFor(() => Text(Resource.Id.status) == "Downloading");
             await d.Manager.SetFilePriorityAsync(d.Manager.Files[1], Priority.DoNotDownload);
             PutOnDisk(d, 0);
             AndroidHost.Tap("buttonStop");
@@ -146,8 +150,7 @@ namespace Tests
             Assert.True(Button(Resource.Id.buttonStop).Enabled); // the rest may still be fetched
 
             PutOnDisk(d, 1);
-            AndroidHost.TopActivity.RunOnUiThread(((DownloaderActivity)AndroidHost.TopActivity).Refresh);
-            Assert.False(Button(Resource.Id.buttonStop).Enabled);
+            TestApp.WaitFor(() => !Button(Resource.Id.buttonStop).Enabled);
             Assert.True(AndroidHost.Tap("buttonShareTv"));
             TestApp.WaitFor(() => Button(Resource.Id.buttonStop).Text == "Stop Tv");
             AndroidHost.Tap("buttonStop");
@@ -155,31 +158,28 @@ namespace Tests
         }
 
         [Fact]
-        public void TorList_Add_RaisesOnAdd_AndRemovingTheLastDownloadDropsThePlaceholder()
+        public async Task TorList_KeepsThePlaceholderInTheAdSlot_AsDownloadsComeAndGo()
         {
             using var app = new TestApp();
-            var torrent = Torrent.Load(Path.Combine(app.Data, "torrents", "sample.torrent"));
-            Downloader New(string id)
-            {
-                var folder = Directory.CreateDirectory(Path.Combine(app.Storage, id)).FullName;
-                return new Downloader(new TorrentDownloaderSettings(true, folder, id), torrent);
-            }
-
-            var list = Statics.TorrentDownloaders;
             var added = 0;
-            list.OnAdd += () => added++;
-            var (a, b) = (New("a"), New("b"));
-            list.Add(a);
-            list.Insert(0, (Downloader)typeof(Downloader).GetConstructor(
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, new[] { typeof(int) })!
-                .Invoke(new object[] { Downloader.AdPlaceholderId }));
-            list.Add(b);
-            Assert.Equal(2, added);
+            Statics.TorrentDownloaders.OnAdd += () => added++;
+            var a = await Start(app, true);
+            var b = await Start(app, false, "900101.torrent");
+            var c = await Start(app, true, "900102.torrent");
+            int[] Ids() => Statics.TorrentDownloaders.Select(x => x.MessageId).ToArray();
 
-            list.Remove(a);
-            Assert.Equal(new[] { Downloader.AdPlaceholderId, b.MessageId }, list.Select(x => x.MessageId));
-            list.Remove(b);
-            Assert.Empty(list);
+            // AdPlace {2, 2}: DownloaderListAdapter shows the ad row at index 1.
+            Assert.Equal(new[] { a.MessageId, Downloader.AdPlaceholderId, b.MessageId, c.MessageId }, Ids());
+            Assert.Equal(4, added);
+            TestApp.WaitFor(() => Row(2).FindViewById<TextView>(Resource.Id.status).Text == "Downloading");
+
+            // TorList.Remove drops the placeholder with the first entry; the slot is kept all the same.
+            await a.DeleteAsync();
+            Assert.Equal(new[] { b.MessageId, Downloader.AdPlaceholderId, c.MessageId }, Ids());
+            await c.DeleteAsync();
+            Assert.Equal(new[] { b.MessageId, Downloader.AdPlaceholderId }, Ids());
+            await b.DeleteAsync();
+            Assert.Empty(Statics.TorrentDownloaders);
         }
     }
 }

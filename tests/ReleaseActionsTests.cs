@@ -37,7 +37,7 @@ namespace Tests
             _app.Dispose();
         }
 
-        private static void WaitFor(Func<bool> done) { try { TestApp.WaitFor(done); } catch (TimeoutException) { throw new Exception(string.Join("\n", AndroidHost.LogLines.Concat(AndroidHost.Toasts))); } }
+        private static void WaitFor(Func<bool> done) => TestApp.WaitFor(done);
 
         /// <summary>Starts the app, waits for the kino list and taps the release's name.</summary>
         private static void OpenActions()
@@ -153,7 +153,7 @@ namespace Tests
         }
 
         [Theory]
-        //[InlineData("Скачать", true)]
+        [InlineData("Скачать", true)]
         [InlineData("Воспроизвести / Play", false)]
         public void DownloadAndPlayStartATorrentDownloader(string caption, bool isDownload)
         {

@@ -41,7 +41,7 @@ namespace Tests
             Statics.NativeAds!.Clear();
             Statics.YandexNativeAds!.Clear();
             Statics.AdToShowIndex = Statics.YandexAdToShowIndex = -1;
-            Statics.DaemonServiceIsRunning = false;
+            Statics.DaemonServiceIsRunning = Statics.DownloaderDaemonServiceIsRunning = Statics.StreamerDaemonServiceIsRunning = false;
             Settings = new SettingsValues
             {
                 ServerIp = serverIp ?? "127.0.0.1:" + Server.Port,

@@ -9,6 +9,7 @@ using Android.App;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
+using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
 
 namespace RutorWidget
 {

@@ -157,21 +157,6 @@ namespace Android.App
         }
     }
 
-    [Register("android/app/AlertDialog", DoNotGenerateAcw = true)]
-    public class AlertDialog : Dialog
-    {
-        protected AlertDialog(Context context) : base(context) { }
-
-        public class Builder : Java.Lang.Object
-        {
-            readonly Context context;
-            readonly AlertParams p = new AlertParams();
-            public Builder(Context context) { this.context = context; }
-            public Builder SetTitle(string title) { p.Title = title; return this; }
-            public Builder SetView(View view) { p.View = view; return this; }
-            public AlertDialog Create() { var d = new AlertDialog(context); p.Apply(d); return d; }
-        }
-    }
 
     public enum NotificationImportance { Unspecified = -1000, None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }
 

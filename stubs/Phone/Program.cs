@@ -19,12 +19,24 @@ static class Program
         for (var i = 0; i + 1 < args.Length; i += 2) opts[args[i].TrimStart('-')] = args[i + 1];
         if (!opts.TryGetValue("storage", out var storage))
         {
-            Console.Error.WriteLine("usage: Phone --storage DIR [--server 127.0.0.1:PORT] [--router 127.0.0.1:PORT] [--login L --password P] [--data WEB_DATA_DIR]");
+            Console.Error.WriteLine("usage: Phone --storage DIR [--web WEB_DATA_DIR] [--server 127.0.0.1:PORT] [--router 127.0.0.1:PORT] [--login L --password P] [--data WEB_DATA_DIR]");
             return 2;
         }
 
         AndroidHost.Start(storage);
-        if (opts.TryGetValue("server", out var server) && !File.Exists(Path.Combine(AndroidHost.StorageDir, "settings.set")))
+        if (opts.TryGetValue("web", out var web))
+        {
+            // The servers the app talks to, from stubs/Web, in this process on a free loopback port.
+            var webServer = new Web.WebServer(0, web, "admin", "admin");
+            webServer.Start();
+            var address = "127.0.0.1:" + webServer.Port;
+            foreach (var (key, value) in new[] { ("server", address), ("router", address), ("login", "admin"), ("password", "admin"), ("data", web) })
+                opts.TryAdd(key, value);
+            // The device's proxy setting: picture hosts are reached by name through that server.
+            System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://" + address, true);
+            Console.WriteLine($"Web: serving {web} on http://{address}/");
+        }
+        if (opts.TryGetValue("server", out var server))
             WriteSettings(server, opts);
 
         GC.KeepAlive(typeof(RutorWidget.SettingsValues)); // loads the app's assembly, where the launcher activity is
@@ -70,17 +82,19 @@ static class Program
         }
     }
 
-    // The app's own settings, pointed at the local server: only the categories the sample data has are shown.
+    // The app's own settings, pointed at the local server (stored ones are re-pointed); new ones show only the sample data's categories.
     static void WriteSettings(string server, Dictionary<string, string> opts)
     {
-        var settings = new RutorWidget.SettingsValues { ServerIp = server };
+        var stored = RutorWidget.SettingsValues.LoadSettings();
+        var settings = stored ?? new RutorWidget.SettingsValues();
+        settings.ServerIp = server;
         settings.SetUrls();
         if (opts.TryGetValue("router", out var router)) settings.RouterAddress = router;
         if (opts.TryGetValue("login", out var login)) settings.Login = login;
         if (opts.TryGetValue("password", out var password)) settings.Password = password;
         var data = opts.GetValueOrDefault("data") ?? Path.Combine(AppContext.BaseDirectory, "../../../../Web/data");
         var categories = Path.Combine(data, "categories");
-        if (Directory.Exists(categories))
+        if (stored == null && Directory.Exists(categories))
         {
             var present = Directory.GetFiles(categories).Select(f => Path.GetFileNameWithoutExtension(f)).ToHashSet();
             foreach (var key in settings.MainCategories.Keys.ToList()) settings.MainCategories[key] = present.Contains(key);

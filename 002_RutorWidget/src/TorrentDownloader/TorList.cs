@@ -29,7 +29,7 @@ public class TorList : List<TorrentDownloader>
             Statics.TorrentDownloaders.RemoveAt(0);
         }
 
-        // Removing the first entry also drops the new first entry through Reindex.
+        // Removing the first entry also moves the new first entry through Reindex.
         if (start == 0)
         {
             Reindex();
@@ -41,8 +41,12 @@ public class TorList : List<TorrentDownloader>
         var temp = new List<TorrentDownloader>();
         Statics.TorrentDownloaders.ForEach(downloader => { temp.Add(downloader); });
         Statics.TorrentDownloaders.Clear();
-        // Starts at 1, so the rebuilt list leaves out its first entry.
+        // Starts at 1, so the rebuilt list leaves out its first entry, the ad placeholder; while
+        // more than one entry follows, it goes back behind the new first one, so none of them moves
+        // into the ad slot.
         for (var i = 1; i < temp.Count; i++)
             Statics.TorrentDownloaders.Add(temp[i]);
+        if (temp.Count > 2)
+            Statics.TorrentDownloaders.Insert(1, temp[0]);
     }
 }

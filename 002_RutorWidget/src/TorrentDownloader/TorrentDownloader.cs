@@ -137,7 +137,10 @@ public class TorrentDownloader
         return downloader;
     }
 
-    /// <summary>Brings back, stopped, every download whose folder under Statics.SdPath holds a tor.set.</summary>
+    /// <summary>
+    /// Brings back every download whose folder under Statics.SdPath holds a tor.set and starts it
+    /// again with its service, whose notification opens the downloads screen.
+    /// </summary>
     public static void LoadSaved()
     {
         if (!Directory.Exists(Statics.SdPath)) return;
@@ -153,6 +156,8 @@ public class TorrentDownloader
                 var downloader = new TorrentDownloader(settings, Torrent.Load(Path.Combine(folder, TorrentFileName)));
                 downloader.AddToEngineAsync().GetAwaiter().GetResult();
                 AddToList(downloader);
+                downloader.StartService(Application.Context);
+                _ = downloader.StartAsync();
             }
             catch (Exception e)
             {
@@ -178,12 +183,16 @@ public class TorrentDownloader
         }
     }
 
-    /// <summary>Starts the torrent; a stream then buffers its file until the player can have it.</summary>
+    /// <summary>Starts the torrent; a stream then buffers its file, in the background, until the player can have it.</summary>
     public async Task StartAsync()
     {
         if (Manager == null) return;
         await Manager.StartAsync();
-        if (Settings.IsDownloadOrPlay || UriStream != null || IsBuffering) return;
+        if (!Settings.IsDownloadOrPlay && UriStream == null && !IsBuffering) _ = BufferAsync();
+    }
+
+    private async Task BufferAsync()
+    {
         _buffering = new CancellationTokenSource();
         IsBuffering = true;
         try
@@ -257,11 +266,16 @@ public class TorrentDownloader
                 await Manager.SetFilePriorityAsync(Manager.Files[i], Priority.DoNotDownload);
     }
 
-    /// <summary>The first entry goes in after the ad slot placeholder the adapter expects at index 0.</summary>
+    /// <summary>
+    /// DownloaderListAdapter shows the ad row at AdPlace[0] - 1 and never binds the entry there, so
+    /// the list keeps a placeholder at that index whenever a download would otherwise take it.
+    /// </summary>
     private static void AddToList(TorrentDownloader downloader)
     {
-        if (Statics.TorrentDownloaders.Count == 0)
+        if (Statics.TorrentDownloaders.Count == AdSlot)
             Statics.TorrentDownloaders.Add(new TorrentDownloader(AdPlaceholderId));
         Statics.TorrentDownloaders.Add(downloader);
     }
+
+    private static int AdSlot => Statics.AdPlace![0] - 1;
 }
