@@ -47,7 +47,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PullToRefresh_ShowsAChangedList_AndStopsTheSpinner()
+        public void PullToRefresh_ShowsAChangedListWithItsThumbnails_AndStopsTheSpinner()
         {
             using var app = new TestApp();
             AndroidHost.Launch();
@@ -58,6 +58,7 @@ namespace Tests
 
             TestApp.WaitFor(() => List(0).ChildCount == 5);
             Assert.StartsWith("Новый релиз", Row(0, 4));
+            Assert.True(HasThumbnail(0, 0));
             Assert.DoesNotContain("refreshing", AndroidHost.Dump());
         }
 

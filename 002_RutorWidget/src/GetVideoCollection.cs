@@ -70,15 +70,15 @@ namespace RutorWidget
         }
 
         /// <summary>
-        /// Refills the given list in place, dropping duplicate ids, with the ad row after the
-        /// AdPlace[0]-th or AdPlace[1]-th release as the tabs place it.
+        /// Refills the given list in place, thumbnails included, dropping duplicate ids, with the ad
+        /// row after the AdPlace[0]-th or AdPlace[1]-th release as the tabs place it.
         /// </summary>
         public Dictionary<string, GetAllData.PageData> GetData(string uri, Dictionary<string, GetAllData.PageData> collection)
         {
             try
             {
                 var count = 0;
-                foreach (var (key, pageData) in GetData(uri, false, 15000))
+                foreach (var (key, pageData) in GetData(uri, true, 15000))
                 {
                     if (!collection.TryAdd(key, pageData)) continue;
                     count++;

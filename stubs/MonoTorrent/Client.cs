@@ -114,8 +114,6 @@ namespace MonoTorrent.Client
         /// <summary>Percent over the files not marked DoNotDownload.</summary>
         public double PartialProgress => Percent(Files.Where(f => f.Priority != Priority.DoNotDownload).ToList());
 
-        public bool Complete => Progress >= 100;
-
         public Task SetFilePriorityAsync(ITorrentManagerFile file, Priority priority)
         {
             ((ManagerFile)file).Priority = priority;
