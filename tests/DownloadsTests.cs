@@ -101,6 +101,43 @@ namespace Tests
         }
 
         [Fact]
+        public async Task StoppedStream_ChangeFile_StreamsAndPlaysThePickedFile()
+        {
+            using var app = new TestApp();
+            // Lake.House.S01: S01E01.mkv (3500 bytes), S01E02.mkv (3400), S01E01.srt (120).
+            var d = await Start(app, false, "900201.torrent");
+            PutOnDisk(d, 0);
+            TestApp.WaitFor(() => Button(Resource.Id.buttonPlay).Text == "Play" && Button(Resource.Id.buttonPlay).Enabled);
+            var oldUri = d.UriStream.Uri;
+            AndroidHost.Tap("buttonStop");
+            TestApp.WaitFor(() => Button(Resource.Id.buttonStop).Text == "Сменить файл");
+
+            // The file that already plays changes nothing.
+            AndroidHost.Tap("buttonStop");
+            AndroidHost.Tap("Lake.House.S01E01.mkv");
+            Assert.Null(AndroidHost.TopDialog);
+            Assert.Equal(oldUri, d.UriStream.Uri);
+
+            AndroidHost.Tap("buttonStop");
+            AndroidHost.Tap("Lake.House.S01E02.mkv");
+            Assert.Null(AndroidHost.TopDialog);
+            TestApp.WaitFor(() => Button(Resource.Id.buttonPlay).Text == "Buffering");
+            Assert.Equal("Lake House S01E02 mkv", Text(Resource.Id.torrentName));
+            var saved = TorrentDownloaderSettings.LoadSettings(d.Settings.Id);
+            Assert.Equal(1, saved.IndexOfFileToPlay);
+            Assert.Equal(new[] { 1 }, saved.IndexesOfFilesToDownload);
+            Assert.Equal(new[] { Priority.DoNotDownload, Priority.Normal, Priority.DoNotDownload }, d.Manager.Files.Select(f => f.Priority));
+            await Assert.ThrowsAnyAsync<HttpRequestException>(() => new HttpClient().GetAsync(oldUri));
+
+            PutOnDisk(d, 1);
+            TestApp.WaitFor(() => Button(Resource.Id.buttonPlay).Text == "Play" && Button(Resource.Id.buttonPlay).Enabled);
+            AndroidHost.Tap("buttonPlay");
+            Assert.Equal(d.UriStream.Uri.ToString(), AndroidHost.ExternalIntents.Last().Data.ToString());
+            Assert.Equal(3400, (await new HttpClient().GetByteArrayAsync(d.UriStream.Uri)).Length);
+            await d.DeleteAsync();
+        }
+
+        [Fact]
         public async Task Restart_BringsTheSavedDownloadBack_AndItsNotificationOpensTheList()
         {
             using var app = new TestApp();

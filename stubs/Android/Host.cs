@@ -151,9 +151,9 @@ namespace Android.App
                 if (!v.Enabled) return false;
                 if (v.Touch(MotionEventActions.Down) | v.Touch(MotionEventActions.Up)) return true;
                 v.SetFocus(true);
-                var target = v;
-                while (target != null && !target.HandlesClick) target = target.Parent as View;
-                var clicked = target != null && target.Enabled && target.PerformClick();
+                View target = v, child = null;
+                while (target != null && !target.HandlesClick) (child, target) = (target, target.Parent as View);
+                var clicked = target != null && target.Enabled && (child == null ? target.PerformClick() : target.ClickFrom(child));
                 v.SetFocus(false);
                 return clicked;
             }
@@ -421,6 +421,7 @@ namespace Android.App
                     case "visibility": view.Visibility = Enum.Parse<ViewStates>(value, true); break;
                     case "enabled": view.Enabled = value != "false"; break;
                     case "checked" when view is CompoundButton c: c.Checked = value == "true"; break;
+                    case "clickable" when view is CompoundButton c: c.Clickable = value != "false"; break;
                 }
             }
             view.LayoutParameters = new ViewGroup.MarginLayoutParams(

@@ -59,6 +59,9 @@ namespace Android.Views
 
         internal virtual bool HandlesClick => clickListener != null || Click != null;
 
+        // A tap on child (one of this view's children, which takes no click itself) clicks this view.
+        internal virtual bool ClickFrom(View child) => PerformClick();
+
         public virtual bool PerformClick()
         {
             if (!HandlesClick) return false;

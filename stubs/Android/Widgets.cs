@@ -74,7 +74,8 @@ namespace Android.Widget
         }
 
         public virtual void Toggle() => Checked = !Checked;
-        internal override bool HandlesClick => true;
+        public bool Clickable { get; set; } = true;
+        internal override bool HandlesClick => Clickable;
         public override bool PerformClick() { Toggle(); base.PerformClick(); return true; }
 
         public class CheckedChangeEventArgs : EventArgs
@@ -153,9 +154,37 @@ namespace Android.Widget
         public override Java.Lang.Object GetItem(int position) => this[position] as Java.Lang.Object;
     }
 
+    // A tap on a row that takes no click itself reaches its AdapterView as an item click.
+    [Register("android/widget/AdapterView", DoNotGenerateAcw = true)]
+    public abstract class AdapterView : ViewGroup
+    {
+        protected AdapterView(Context context) : base(context) { }
+
+        public event EventHandler<ItemClickEventArgs> ItemClick;
+
+        internal override bool HandlesClick => ItemClick != null;
+
+        internal override bool ClickFrom(View row)
+        {
+            var position = children.IndexOf(row);
+            if (position < 0 || ItemClick == null) return false;
+            ItemClick(this, new ItemClickEventArgs(this, row, position, position));
+            return true;
+        }
+
+        public class ItemClickEventArgs : EventArgs
+        {
+            public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
+            public AdapterView Parent { get; }
+            public View View { get; }
+            public int Position { get; }
+            public long Id { get; }
+        }
+    }
+
     // A ListView builds one row per adapter item when its adapter is set or reports a change.
     [Register("android/widget/ListView", DoNotGenerateAcw = true)]
-    public class ListView : ViewGroup
+    public class ListView : AdapterView
     {
         IListAdapter adapter;
         public ListView(Context context) : base(context) { }

@@ -50,7 +50,8 @@ public class ButtonClickListener : Java.Lang.Object, View.IOnClickListener
                         break;
                     case "Сменить файл":
                         if (activity is AppCompatActivity compat)
-                            new FileListDialog(_item.Torrent.Files).Show(compat.SupportFragmentManager, "files");
+                            new FileListDialog(_item.Torrent.Files, index => Run(activity, _item.ChangeFileAsync(index)))
+                                .Show(compat.SupportFragmentManager, "files");
                         break;
                     default:
                         Run(activity, _item.StopAsync());

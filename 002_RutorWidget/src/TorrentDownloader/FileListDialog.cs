@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Android.App;
 using Android.OS;
@@ -11,14 +12,16 @@ namespace RutorWidget.TorrentDownloader;
 public class FileListDialog : AppCompatDialogFragment
 {
     /// <summary>
-    /// The list lives only in this instance; a fragment rebuilt by the system through the default
-    /// constructor would not have it.
+    /// The list and the pick's handler live only in this instance; a fragment rebuilt by the system
+    /// through the default constructor would not have them.
     /// </summary>
     private readonly IList<TorrentFile> _files;
+    private readonly Action<int> _onFilePicked;
 
-    public FileListDialog(IList<TorrentFile> files)
+    public FileListDialog(IList<TorrentFile> files, Action<int> onFilePicked)
     {
         _files = files;
+        _onFilePicked = onFilePicked;
     }
 
 
@@ -32,6 +35,11 @@ public class FileListDialog : AppCompatDialogFragment
         if (listView != null)
         {
             listView.Adapter = new FileListAdapter(Activity, _files);
+            listView.ItemClick += (_, e) =>
+            {
+                Dismiss();
+                _onFilePicked(e.Position);
+            };
         }
 
         dialogBuilder.SetView(view);

@@ -212,6 +212,22 @@ public class TorrentDownloader
         }
     }
 
+    /// <summary>
+    /// Makes the file at index the stream's only file, from its start, ends the old stream address and
+    /// streams the new file; the file that already plays stays as it is.
+    /// </summary>
+    public async Task ChangeFileAsync(int index)
+    {
+        if (Manager == null || index == Settings.IndexOfFileToPlay) return;
+        Settings.IndexOfFileToPlay = index;
+        Settings.IndexesOfFilesToDownload = new[] { index };
+        Settings.VideoPosition = "0#0";
+        Settings.SaveSettings();
+        await SetFilePrioritiesAsync();
+        StopTv();
+        await StartAsync();
+    }
+
     public async Task StopAsync()
     {
         _buffering?.Cancel();
@@ -260,10 +276,14 @@ public class TorrentDownloader
         Manager = Settings.IsDownloadOrPlay
             ? await Engine.AddAsync(Torrent, Settings.CashDirectory)
             : await Engine.AddStreamingAsync(Torrent, Settings.CashDirectory);
+        await SetFilePrioritiesAsync();
+    }
+
+    private async Task SetFilePrioritiesAsync()
+    {
         var wanted = Settings.IndexesOfFilesToDownload ?? Enumerable.Range(0, Manager.Files.Count).ToArray();
         for (var i = 0; i < Manager.Files.Count; i++)
-            if (!wanted.Contains(i))
-                await Manager.SetFilePriorityAsync(Manager.Files[i], Priority.DoNotDownload);
+            await Manager.SetFilePriorityAsync(Manager.Files[i], wanted.Contains(i) ? Priority.Normal : Priority.DoNotDownload);
     }
 
     /// <summary>
