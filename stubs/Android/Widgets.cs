@@ -154,40 +154,28 @@ namespace Android.Widget
         public override Java.Lang.Object GetItem(int position) => this[position] as Java.Lang.Object;
     }
 
-    // A tap on a row that takes no click itself reaches its AdapterView as an item click.
-    [Register("android/widget/AdapterView", DoNotGenerateAcw = true)]
-    public abstract class AdapterView : ViewGroup
+    // A ListView builds one row per adapter item when its adapter is set or reports a change; a tap on a row
+    // that takes no click itself is an item click.
+    [Register("android/widget/ListView", DoNotGenerateAcw = true)]
+    public class ListView : ViewGroup
     {
-        protected AdapterView(Context context) : base(context) { }
+        IListAdapter adapter;
+        public ListView(Context context) : base(context) { }
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
-
         internal override bool HandlesClick => ItemClick != null;
 
         internal override bool ClickFrom(View row)
         {
-            var position = children.IndexOf(row);
-            if (position < 0 || ItemClick == null) return false;
-            ItemClick(this, new ItemClickEventArgs(this, row, position, position));
+            ItemClick?.Invoke(this, new ItemClickEventArgs(children.IndexOf(row)));
             return true;
         }
 
         public class ItemClickEventArgs : EventArgs
         {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
-            public AdapterView Parent { get; }
-            public View View { get; }
+            public ItemClickEventArgs(int position) { Position = position; }
             public int Position { get; }
-            public long Id { get; }
         }
-    }
-
-    // A ListView builds one row per adapter item when its adapter is set or reports a change.
-    [Register("android/widget/ListView", DoNotGenerateAcw = true)]
-    public class ListView : AdapterView
-    {
-        IListAdapter adapter;
-        public ListView(Context context) : base(context) { }
 
         public IListAdapter Adapter
         {
