@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using Android.App;
+using AndroidX.AppCompat.Widget;
 using RutorWidget;
 using Xunit;
 
@@ -16,6 +19,21 @@ namespace Tests
             Assert.False("127.0.0.1:65536".TryParseAsIpEndPoint(out _));
             Assert.False("127.0.0.1:port".TryParseAsIpEndPoint(out _));
             Assert.Throws<System.FormatException>(() => "".AsIpEndPoint());
+        }
+
+        [Fact]
+        public void CategoryCheckBoxes_ARecycledRowShowsAndTogglesItsNewCategory()
+        {
+            using var app = new TestApp();
+            AndroidHost.Launch();
+            var categories = new Dictionary<string, bool> { ["kino"] = true, ["seriali"] = false };
+            var adapter = new CheckBoxItemAdapter(AndroidHost.TopActivity, categories);
+
+            var checkBox = (AppCompatCheckBox)adapter.GetView(1, adapter.GetView(0, null, null), null);
+            Assert.Equal((Settings.Categories["seriali"], false), (checkBox.Text, checkBox.Checked));
+            checkBox.Checked = true;
+
+            Assert.Equal(new Dictionary<string, bool> { ["kino"] = true, ["seriali"] = true }, categories);
         }
 
         [Fact]

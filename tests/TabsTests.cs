@@ -82,6 +82,21 @@ namespace Tests
         }
 
         [Fact]
+        public void AReloadThatFails_IsTriedAgainOnTheNextUnlock()
+        {
+            using var app = new TestApp();
+            AndroidHost.Launch();
+            TestApp.WaitFor(() => List(0).ChildCount == 4);
+            File.WriteAllText(Path.Combine(app.Data, "categories", "kino.json"), "{\"900109\": \"Новый релиз\"}");
+            int Errors() => AndroidHost.LogLines.Count(l => l.Contains("ERROR on GetData in Tabs"));
+
+            AndroidHost.Broadcast(Intent.ActionUserPresent);
+            TestApp.WaitFor(() => Errors() == 1);
+            AndroidHost.Broadcast(Intent.ActionUserPresent);
+            TestApp.WaitFor(() => Errors() == 2);
+        }
+
+        [Fact]
         public void DuplicateIds_AreDropped_AndTheAdRowFollowsTheSecondRelease()
         {
             using var app = new TestApp();

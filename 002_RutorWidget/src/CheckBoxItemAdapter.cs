@@ -11,6 +11,7 @@ namespace RutorWidget
     {
         private readonly Dictionary<string, bool> _categories;
         private readonly Activity _context;
+        private readonly Dictionary<AppCompatCheckBox, string> _rowKeys = new();
 
         public CheckBoxItemAdapter(Activity context, Dictionary<string, bool> categories)
         {
@@ -30,15 +31,18 @@ namespace RutorWidget
             var item = _categories.ToArray()[position];
             AppCompatCheckBox checkBox = view.FindViewById<AppCompatCheckBox>(Resource.Id.checkBoxItem);
 
-            if (checkBox.Text != "")
-                return view;
-
+            // A recycled row shows another category; its handler, added once, reads the row's
+            // current key.
+            var isRecycled = checkBox.Text != "";
+            _rowKeys[checkBox] = item.Key;
             checkBox.Checked = item.Value;
             checkBox.Text = Settings.Categories[item.Key];
+            if (isRecycled)
+                return view;
 
             checkBox.CheckedChange += (sender, args) =>
             {
-                _categories[item.Key] = args.IsChecked;
+                _categories[_rowKeys[checkBox]] = args.IsChecked;
             };
             return view;
         }

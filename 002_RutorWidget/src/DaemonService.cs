@@ -41,8 +41,7 @@ namespace RutorWidget
                 {
                     Statics.LockReceiver = new LockScreenReceiver();
                 }
-                // Runs on every OnCreate, so the receiver is registered again even when it already
-                // exists.
+                // Runs on every OnCreate; OnDestroy unregisters it.
                 RegisterReceiver(Statics.LockReceiver, new IntentFilter(Intent.ActionUserPresent));
                 SendNotification("", "Rutor Widget is running", "", "widget message", 101);
 
@@ -114,6 +113,7 @@ namespace RutorWidget
         public override void OnDestroy()
         {
             Statics.DaemonServiceIsRunning = false;
+            UnregisterReceiver(Statics.LockReceiver);
             base.OnDestroy();
         }
     }

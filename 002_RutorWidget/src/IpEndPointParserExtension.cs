@@ -8,7 +8,7 @@ public static class IpEndPointParserExtension
     /// <summary>
     /// Splits "address:port" on the last colon only when the address part is bracketed IPv6 or has
     /// no other colon; bare IPv6 such as "::1" is parsed whole with port 0. For "[::1]:80" the
-    /// address is "[::1]" and the port 80. Ports above 65535 or non-numeric ports fail.
+    /// address is "[::1]" and the port 80. Negative ports, ports above 65535 or non-numeric ports fail.
     /// </summary>
     public static bool TryParseAsIpEndPoint(this string s, out IPEndPoint result)
     {
@@ -33,7 +33,7 @@ public static class IpEndPointParserExtension
         {
             long port = 0;
             if ((addressLength == s.Length) ||
-                (long.TryParse(s.Substring(addressLength + 1), out port) && port <= UInt16.MaxValue))
+                (long.TryParse(s.Substring(addressLength + 1), out port) && port >= 0 && port <= UInt16.MaxValue))
             {
                 result = new IPEndPoint(ip, (int)port);
                 return true;

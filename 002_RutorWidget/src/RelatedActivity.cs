@@ -80,10 +80,9 @@ namespace RutorWidget
                                 Size = strings?[2]
                             });
 
-                            // An "Ad" row is inserted once, only when the count equals both
-                            // AdPlace[0] and AdPlace[1]; ContainsKey keeps it from being added
-                            // twice.
-                            if (_dict.Count == Statics.AdPlace[0] && _dict.Count == Statics.AdPlace[1] && !_dict.ContainsKey("Ad"))
+                            // An "Ad" row is inserted once, when the count equals AdPlace[0] or
+                            // AdPlace[1]; ContainsKey keeps it from being added twice.
+                            if ((_dict.Count == Statics.AdPlace[0] || _dict.Count == Statics.AdPlace[1]) && !_dict.ContainsKey("Ad"))
                             {
                                 _dict.Add("Ad", new());
                             }

@@ -143,9 +143,9 @@ namespace RutorWidget
                 doc.LoadHtml(html);
                 //По идее имем две ссылки и первая по id="image", вторая просто img. Будем пробовать внутри ifa
                 var node = doc.GetElementbyId("content").ChildNodes
-                    .First(x => x.HasAttributes && x.Attributes["class"].Value == "right").ChildNodes
-                    .First(x => x.HasAttributes && x.Attributes["class"].Value == "view").ChildNodes
-                    .First(x => x.HasAttributes && x.Attributes["align"].Value == "center").ChildNodes
+                    .First(x => x.HasAttributes && x.Attributes["class"]?.Value == "right").ChildNodes
+                    .First(x => x.HasAttributes && x.Attributes["class"]?.Value == "view").ChildNodes
+                    .First(x => x.HasAttributes && x.Attributes["align"]?.Value == "center").ChildNodes
                     .First(x => x.HasAttributes && x.Attributes["class"] != null && x.Attributes["class"].Value == "prev")
                     .ChildNodes;
                 string linkForImage = node.FindFirst("a").ChildNodes.FindFirst("img").Attributes["src"].Value;
@@ -208,7 +208,7 @@ namespace RutorWidget
                 }
                 // If a parser failed, imageBytes is null here and the write throws into the catch,
                 // which finishes the activity.
-                FileStream fileStream = new FileStream(_imagePath, FileMode.Create, FileAccess.ReadWrite);
+                using FileStream fileStream = new FileStream(_imagePath, FileMode.Create, FileAccess.ReadWrite);
                 fileStream.Write(imageBytes);
                 fileStream.Close();
                 // Clearing the cookie jar means the next load starts a fresh session.

@@ -59,7 +59,7 @@ namespace RutorWidget
                     // FileMode.Create truncates any earlier tor.set, so the file always holds only
                     // the latest state. Failures are logged and swallowed, so callers cannot tell
                     // whether the save happened.
-                    FileStream fs = new FileStream(Path.Combine(CashDirectory, "tor.set"), FileMode.Create,
+                    using FileStream fs = new FileStream(Path.Combine(CashDirectory, "tor.set"), FileMode.Create,
                         FileAccess.ReadWrite);
                     DataContractSerializer serializer = new DataContractSerializer(typeof(TorrentDownloaderSettings));
                     serializer.WriteObject(fs, this);
@@ -81,7 +81,7 @@ namespace RutorWidget
                     string settingsFile = Path.Combine(downloaderFullPath, "tor.set");
                     if (File.Exists(settingsFile))
                     {
-                        FileStream fs = new FileStream(settingsFile, FileMode.Open, FileAccess.Read);
+                        using FileStream fs = new FileStream(settingsFile, FileMode.Open, FileAccess.Read);
                         DataContractSerializer serializer = new DataContractSerializer(typeof(TorrentDownloaderSettings));
                         res = (TorrentDownloaderSettings) serializer.ReadObject(fs);
                         fs.Close();

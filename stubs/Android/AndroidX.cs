@@ -65,6 +65,7 @@ namespace AndroidX.Fragment.App
     public class DialogFragment : Fragment
     {
         public Dialog Dialog { get; private set; }
+        public bool ShowsDialog { get; set; } = true;
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
 
@@ -73,6 +74,7 @@ namespace AndroidX.Fragment.App
             Activity = manager.Activity;
             FragmentManager = manager;
             OnCreate(null);
+            if (!ShowsDialog) return;
             Dialog = OnCreateDialog(null);
             var view = OnCreateView(Activity.LayoutInflater, null, null);
             if (view != null)

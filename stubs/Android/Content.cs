@@ -29,6 +29,7 @@ namespace Android.Content
         public virtual ComponentName StartForegroundService(Intent service) => AndroidHost.StartService(this, service);
         public virtual bool StopService(Intent service) => AndroidHost.StopService(service.ComponentType);
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { AndroidHost.RegisterReceiver(receiver, filter); return null; }
+        public virtual void UnregisterReceiver(BroadcastReceiver receiver) => AndroidHost.UnregisterReceiver(receiver);
         public virtual void SendBroadcast(Intent intent) => AndroidHost.SendBroadcast(this, intent);
         public virtual Java.IO.File GetExternalFilesDir(string type) => AndroidHost.ExternalFilesDir(type);
         public virtual Android.Content.PM.PackageManager PackageManager { get; } = new Android.Content.PM.PackageManager();

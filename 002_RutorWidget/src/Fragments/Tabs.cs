@@ -102,9 +102,6 @@ namespace RutorWidget.Fragments
 						return;
 					}
 
-					// The hash is stored before the download, so a failed GetData still leaves the
-					// new hash in place.
-					_md5Hash = md5Hash;
 					var g = _videoCollection.GetData(uri, false, 15000);
 					_collection.Clear();
 					var count = 0;
@@ -124,6 +121,9 @@ namespace RutorWidget.Fragments
 							_collection.Add("Ad", new GetAllData.PageData());
 					}
 
+					// The hash is stored only once the list is rebuilt, so a failed GetData is
+					// tried again on the next load.
+					_md5Hash = md5Hash;
 					Act.ActClass.ShowCollection();
 					ShowCollection();
 					// Thumbnails are fetched in order after the list is shown, and each finished

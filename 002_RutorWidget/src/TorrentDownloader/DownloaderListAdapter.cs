@@ -92,14 +92,15 @@ public class DownloaderListAdapter : RecyclerView.Adapter
         var onClickListener = new ButtonClickListener(item);
         if (holder.ButtonPlay != null)
         {
-            // Handlers are added on every bind, so a recycled holder collects repeated FocusChange
-            // subscriptions; they all set the same alpha, so the result stays the same.
+            // Each bind drops the holder's earlier FocusChange subscription before adding it again.
+            holder.ButtonPlay.FocusChange -= ButtonPlay_FocusChange;
             holder.ButtonPlay.FocusChange += ButtonPlay_FocusChange;
             holder.ButtonPlay.SetOnClickListener(onClickListener);
         }
 
         if (holder.ButtonShareTv != null)
         {
+            holder.ButtonShareTv.FocusChange -= ButtonPlay_FocusChange;
             holder.ButtonShareTv.FocusChange += ButtonPlay_FocusChange;
             holder.ButtonShareTv.SetOnClickListener(onClickListener);
         }
@@ -107,12 +108,14 @@ public class DownloaderListAdapter : RecyclerView.Adapter
         if (holder.ButtonStop != null)
         {
             holder.ButtonStop.SetOnClickListener(onClickListener);
+            holder.ButtonStop.FocusChange -= ButtonPlay_FocusChange;
             holder.ButtonStop.FocusChange += ButtonPlay_FocusChange;
         }
 
         if (holder.ButtonDelete != null)
         {
             holder.ButtonDelete.SetOnClickListener(onClickListener);
+            holder.ButtonDelete.FocusChange -= ButtonPlay_FocusChange;
             holder.ButtonDelete.FocusChange += ButtonPlay_FocusChange;
         }
 

@@ -13,15 +13,27 @@ public class FileListDialog : AppCompatDialogFragment
 {
     /// <summary>
     /// The list and the pick's handler live only in this instance; a fragment rebuilt by the system
-    /// through the default constructor would not have them.
+    /// through the default constructor does not have them and closes.
     /// </summary>
     private readonly IList<TorrentFile> _files;
     private readonly Action<int> _onFilePicked;
+
+    public FileListDialog()
+    {
+    }
 
     public FileListDialog(IList<TorrentFile> files, Action<int> onFilePicked)
     {
         _files = files;
         _onFilePicked = onFilePicked;
+    }
+
+    public override void OnCreate(Bundle savedInstanceState)
+    {
+        base.OnCreate(savedInstanceState);
+        if (_files != null) return;
+        ShowsDialog = false;
+        Dismiss();
     }
 
 
