@@ -73,7 +73,7 @@ namespace RutorWidget
                 NotificationCompat.Builder notiCompatBuilder = new
                     NotificationCompat.Builder(this, messageId.ToString());
 
-                Android.Content.Intent exitApp = new Android.Content.Intent(this, typeof(Act));
+                Android.Content.Intent activityIntent = new Android.Content.Intent(this, typeof(Act));
 
                 AndroidX.Core.App.TaskStackBuilder stackBuilder = AndroidX.Core.App.TaskStackBuilder.Create(this);
                 // Puts Act's declared parent activities under it, so Back from the tapped
@@ -81,7 +81,7 @@ namespace RutorWidget
                 stackBuilder.AddParentStack(Java.Lang.Class.FromType(typeof(Act)));
                 notiCompatBuilder.SetPriority((int)NotificationPriority.High);
                 notiCompatBuilder.SetOnlyAlertOnce(true);
-                stackBuilder.AddNextIntent(exitApp);
+                stackBuilder.AddNextIntent(activityIntent);
                 // Android 12 and later require Immutable. UpdateCurrent replaces any earlier
                 // intent with request code 0.
                 PendingIntent pendingIntent = stackBuilder.GetPendingIntent(0, (int)(PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable));

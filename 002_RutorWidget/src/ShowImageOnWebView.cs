@@ -64,9 +64,9 @@ namespace RutorWidget
                 _webViewForImage.SetPadding(0, 0, 0, 0);
             }
             _imageUri = Intent?.GetStringExtra("ImageUri");
-            // Network work runs off the UI thread; GoGoGo blocks on HTTP calls and only returns to
+            // Network work runs off the UI thread; LoadImage blocks on HTTP calls and only returns to
             // the UI through RunOnUiThread.
-            Task.Run(GoGoGo);
+            Task.Run(LoadImage);
         }
         //---------------------------------------------
 
@@ -115,7 +115,7 @@ namespace RutorWidget
             }
         }
 
-        private byte[] GetImageFromPostlmg(byte[] htmlBytes)
+        private byte[] GetImageFromPostimg(byte[] htmlBytes)
         {
             try
             {
@@ -127,7 +127,7 @@ namespace RutorWidget
             }
             catch (System.Exception e)
             {
-                Statics.Log("ERROR ShowImageOnWebView - GetImageFromPostlmg -> " + e.Message, true);
+                Statics.Log("ERROR ShowImageOnWebView - GetImageFromPostimg -> " + e.Message, true);
                 Statics.ShowToast(this, "Неудалось загрузить изображение");
                 Finish();
                 return null;
@@ -160,7 +160,7 @@ namespace RutorWidget
             }
         }
 
-        private void GoGoGo()
+        private void LoadImage()
         {
             try
             {
@@ -186,7 +186,7 @@ namespace RutorWidget
                         }
                         else if (site.Host.Contains("postimg"))
                         {
-                            imageBytes = GetImageFromPostlmg(bytesFromUri);
+                            imageBytes = GetImageFromPostimg(bytesFromUri);
                         }
                         else if (site.Host.Contains("lostpix"))
                         {
@@ -221,7 +221,7 @@ namespace RutorWidget
             }
             catch (System.Exception e)
             {
-                Statics.Log("ERROR ShowImageOnWebView - GoGoGo -> " + e.Message, true);
+                Statics.Log("ERROR ShowImageOnWebView - LoadImage -> " + e.Message, true);
                 _cookie = null;
                 Finish();
             }

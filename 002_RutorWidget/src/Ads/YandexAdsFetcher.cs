@@ -121,10 +121,10 @@ public class YandexAdsInitializationListener : Java.Lang.Object, IInitialization
 		loader.LoadAds(adConfiguration, 3);
 		
 		// one ad only
-		var adConfiguration2 = new NativeAdRequestConfiguration.Builder("YOUR_YANDEX_SINGLE_AD_UNIT_ID").Build();
-		NativeAdLoader loader2 = new NativeAdLoader(Android.App.Application.Context);
-		loader2.SetNativeAdLoadListener(new NativeLoaderListener());
-		loader2.LoadAd(adConfiguration2);
+		var singleAdConfiguration = new NativeAdRequestConfiguration.Builder("YOUR_YANDEX_SINGLE_AD_UNIT_ID").Build();
+		NativeAdLoader singleLoader = new NativeAdLoader(Android.App.Application.Context);
+		singleLoader.SetNativeAdLoadListener(new NativeLoaderListener());
+		singleLoader.LoadAd(singleAdConfiguration);
 	}
 
 	public void OnInitializationCompleted()

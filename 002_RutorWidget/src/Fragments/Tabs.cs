@@ -102,10 +102,10 @@ namespace RutorWidget.Fragments
 						return;
 					}
 
-					var g = _videoCollection.GetData(uri, false, 15000);
+					var releases = _videoCollection.GetData(uri, false, 15000);
 					_collection.Clear();
 					var count = 0;
-					foreach (var (key, pageData) in g)
+					foreach (var (key, pageData) in releases)
 					{
 						// Duplicate keys from the feed are dropped so the dictionary Add cannot
 						// throw.

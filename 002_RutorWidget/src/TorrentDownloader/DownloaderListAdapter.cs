@@ -64,15 +64,15 @@ public class DownloaderListAdapter : RecyclerView.Adapter
     /// </summary>
     public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
     {
-        var view = _context.LayoutInflater;
+        var inflater = _context.LayoutInflater;
         // The layout and share-text id depend on whether Yandex ads are loaded at creation time;
         // holders created earlier keep their layout if that changes.
         if (Statics.YandexNativeAds is not null && Statics.YandexNativeAds.Count > 0)
         {
-            return new ViewHolderForRecycleView((viewType == _adItem[0] || viewType == _adItem[1]) ? view.Inflate(Resource.Layout.EmptyItemAd, parent, false)! : view.Inflate(Resource.Layout.downloadItem, parent, false)!, Resource.Id.ButtonsLay, Resource.Id.text_share_rv);
+            return new ViewHolderForRecycleView((viewType == _adItem[0] || viewType == _adItem[1]) ? inflater.Inflate(Resource.Layout.EmptyItemAd, parent, false)! : inflater.Inflate(Resource.Layout.downloadItem, parent, false)!, Resource.Id.ButtonsLay, Resource.Id.text_share_rv);
         }
 
-        return new ViewHolderForRecycleView((viewType == _adItem[0] || viewType == _adItem[1]) ? view.Inflate(Resource.Layout.EmptyItem, parent, false)! : view.Inflate(Resource.Layout.downloadItem, parent, false)!, Resource.Id.ButtonsLay, Resource.Id.text_share);
+        return new ViewHolderForRecycleView((viewType == _adItem[0] || viewType == _adItem[1]) ? inflater.Inflate(Resource.Layout.EmptyItem, parent, false)! : inflater.Inflate(Resource.Layout.downloadItem, parent, false)!, Resource.Id.ButtonsLay, Resource.Id.text_share);
     }
 
     public override int ItemCount => Statics.TorrentDownloaders.Count;
