@@ -65,9 +65,7 @@ namespace RutorWidget
                     {
                         foreach (var (key, value) in myValueDic)
                         {
-                            var topKey = key;
-                            var strings = value;
-                            _dict.Add(topKey, new GetAllData.PageData
+                            _dict.Add(key, new GetAllData.PageData
                             {
                                 Bitmap = Statics.Bitmap,
                                 Category = category,
@@ -75,9 +73,9 @@ namespace RutorWidget
                                 ImageLink = string.Empty,
                                 TorrentFileName = string.Empty,
                                 ImageName = string.Empty,
-                                Name = strings?[0],
+                                Name = value?[0],
                                 KinopoiskLink = kino,
-                                Size = strings?[2]
+                                Size = value?[2]
                             });
 
                             // An "Ad" row is inserted once, when the count equals AdPlace[0] or

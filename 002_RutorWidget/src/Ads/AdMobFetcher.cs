@@ -373,7 +373,7 @@ namespace RutorWidget.Ads
 					// refreshed again and the count restarts.
 					if (_counter == 3)
 					{
-						if (((Act)Act.ActClass) is { ViewPager: not null })
+						if (Act.ActClass is { ViewPager: not null })
 							Statics.Tabs![Act.ActClass.ViewPager.CurrentItem]?.MRecyclerView.GetAdapter()
 								?.NotifyItemChanged(Statics.AdPlace![0]);
 						_counter = 0;

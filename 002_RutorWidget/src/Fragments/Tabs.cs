@@ -88,7 +88,7 @@ namespace RutorWidget.Fragments
 		{
 			try
 			{
-				await Task.Run((() =>
+				await Task.Run(() =>
 				{
 					var uri = genreUri == "" ? _uri : genreUri;
 					Act.ActClass.HideCollection();
@@ -128,7 +128,7 @@ namespace RutorWidget.Fragments
 					ShowCollection();
 					// Thumbnails are fetched in order after the list is shown, and each finished
 					// row is refreshed on its own, so text appears before images.
-					Task.Run((() =>
+					Task.Run(() =>
 					{
 						for (var i = 0; i < _collection.Count; i++)
 						{
@@ -141,7 +141,7 @@ namespace RutorWidget.Fragments
 							value.Bitmap = _videoCollection.GetImage(Statics.SettingsValues!.ContentUri + key + "/" +
 							                                         value.ImageName);
 							_collection[key] = value;
-							Act.ActClass.RunOnUiThread((() =>
+							Act.ActClass.RunOnUiThread(() =>
 							{
 								// The view may not exist yet when a thumbnail arrives, so the
 								// adapter is attached lazily here.
@@ -153,10 +153,10 @@ namespace RutorWidget.Fragments
 								}
 
 								MRecyclerView?.GetAdapter()?.NotifyItemChanged(Array.IndexOf(_collection.Keys.ToArray(), key));
-							}));
+							});
 						}
-					}));
-				}));
+					});
+				});
 			}
 			catch (Exception e)
 			{
@@ -226,7 +226,7 @@ namespace RutorWidget.Fragments
 				{
 					// With no view yet, a detached layout is inflated so the adapter has a target
 					// before the fragment is shown.
-					_mView = ((Act)Act.ActClass).LayoutInflater.Inflate(Resource.Layout.rv_tabs, null);
+					_mView = Act.ActClass.LayoutInflater.Inflate(Resource.Layout.rv_tabs, null);
 					MRecyclerView = _mView?.FindViewById<RecyclerView>(Resource.Id.TabView);
 					MRecyclerView?.SetAdapter(new TabRecycleViewAdapter(Act.ActClass, _collection,
 						GetVideoCollection.WhoAreYou.Download));

@@ -79,8 +79,8 @@ public class DownloaderListAdapter : RecyclerView.Adapter
 
     private void PopulateItem(TorrentDownloader item, ViewHolderForRecycleView holder)
     {
-        // Entries with MessageId 999999 keep their row empty and unbound.
-        if (item.MessageId == 999999) return;
+        // The ad placeholder entry keeps its row empty and unbound.
+        if (item.MessageId == TorrentDownloader.AdPlaceholderId) return;
         // The downloader keeps references to this row's buttons so it can update them itself; a
         // recycled holder passes its buttons to whichever item binds it next.
         item.ButtonPlay = holder.ButtonPlay;
