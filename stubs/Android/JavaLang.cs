@@ -109,10 +109,6 @@ namespace Java.Lang
     {
         public IllegalStateException(string message) : base(message) { }
     }
-
-    // Only named as a `using Math = Java.Lang.Math;` target.
-    [Register("java/lang/Math", DoNotGenerateAcw = true)]
-    public sealed class Math : Object { }
 }
 
 namespace Java.IO

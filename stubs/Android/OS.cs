@@ -1,4 +1,4 @@
-// Stand-in for Android.OS, Android.Net, Android.Locations and Android.Icu of Mono.Android.
+// Stand-in for Android.OS, Android.Net and Android.Locations of Mono.Android.
 using System;
 using System.Collections.Generic;
 using Android.Runtime;
@@ -94,13 +94,6 @@ namespace Android.Locations
     {
         public Location(string provider) { }
     }
-}
-
-namespace Android.Icu.Lang
-{
-    // Only named as a `using Math = Android.Icu.Lang.UCharacter;` target.
-    [Register("android/icu/lang/UCharacter", DoNotGenerateAcw = true)]
-    public sealed class UCharacter : Java.Lang.Object { }
 }
 
 namespace Android.Media

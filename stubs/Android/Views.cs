@@ -209,9 +209,6 @@ namespace Android.Views
         public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
     }
 
-    [Register("android/view/Display", DoNotGenerateAcw = true)]
-    public sealed class Display : Java.Lang.Object { }
-
     [Register("android/view/LayoutInflater", DoNotGenerateAcw = true)]
     public class LayoutInflater : Java.Lang.Object
     {

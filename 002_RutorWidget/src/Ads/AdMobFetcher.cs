@@ -9,8 +9,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Button = Android.Widget.Button;
-using Math = Java.Lang.Math;
-using View = Android.Views.View;
 using ViewGroup = Android.Views.ViewGroup;
 
 namespace RutorWidget.Ads

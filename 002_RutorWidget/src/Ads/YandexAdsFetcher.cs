@@ -10,8 +10,6 @@ using Com.Yandex.Mobile.Ads.Common;
 using Com.Yandex.Mobile.Ads.Instream;
 using Com.Yandex.Mobile.Ads.Nativeads;
 using RutorWidget.Adapters;
-using Display = Android.Views.Display;
-using Math = Android.Icu.Lang.UCharacter;
 
 namespace RutorWidget.Ads;
 

@@ -9,8 +9,6 @@ using Android.Views;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
 using RutorWidget.Adapters;
-using File = Java.IO.File;
-using Math = Java.Lang.Math;
 
 namespace RutorWidget.Fragments
 {
